@@ -165,7 +165,7 @@ namespace com.briveria
             // 
             // Popupcanel
             // 
-            this.Popupcanel.Location = new System.Drawing.Point(936, 45);
+            this.Popupcanel.Location = new System.Drawing.Point(808, 45);
             this.Popupcanel.Margin = new System.Windows.Forms.Padding(4);
             this.Popupcanel.Name = "Popupcanel";
             this.Popupcanel.Size = new System.Drawing.Size(30, 30);
