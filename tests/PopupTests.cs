@@ -38,6 +38,15 @@ namespace com.briveria {
             return bitmap;
         }
 
+        /// <summary>Presses and releases the popup's image button, checking its pressed image.</summary>
+        static void PressAndRelease(Popup1Btn popup, Bitmap pressed) {
+            PictureBox button = Field<PictureBox>(popup, "popupConfirm");
+            Raise(button, "OnMouseDown", Click());
+            Assert.Equal(pressed.GetPixel(0, 0), ((Bitmap)button.Image).GetPixel(0, 0));
+            Raise(button, "OnMouseUp", Click());
+            Assert.True(popup.IsDisposed);
+        }
+
         [Fact]
         public void OneButtonPopupShowsMessageAndClosesOnRelease() {
             Popup1Btn popup = new Popup1Btn("Attention!", "OK");
@@ -45,11 +54,7 @@ namespace com.briveria {
             ShowUntil(popup, () => popup.Warningtext.Visible);
             Assert.False(popup.cdpanel.Visible);
 
-            PictureBox confirm = Field<PictureBox>(popup, "popupConfirm");
-            Raise(confirm, "OnMouseDown", Click());
-            Assert.Equal(Resource.popupConfirm_pressed.GetPixel(0, 0), ((Bitmap)confirm.Image).GetPixel(0, 0));
-            Raise(confirm, "OnMouseUp", Click());
-            Assert.True(popup.IsDisposed);
+            PressAndRelease(popup, Resource.popupConfirm_pressed);
             Assert.NotEqual(DialogResult.OK, popup.DialogResult);
         }
 
@@ -71,11 +76,7 @@ namespace com.briveria {
             popup.cdtext._CDtext = "4";
             Assert.Equal(1, paints);
 
-            PictureBox back = Field<PictureBox>(popup, "popupConfirm");
-            Raise(back, "OnMouseDown", Click());
-            Assert.Equal(Resource.popupback_pressed.GetPixel(0, 0), ((Bitmap)back.Image).GetPixel(0, 0));
-            Raise(back, "OnMouseUp", Click());
-            Assert.True(popup.IsDisposed);
+            PressAndRelease(popup, Resource.popupback_pressed);
             Assert.Equal(DialogResult.OK, popup.DialogResult);
         }
 
