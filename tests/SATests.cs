@@ -77,7 +77,7 @@ namespace com.briveria {
 
         [Fact]
         public void StopProcessCancelsTheNextRun() {
-            string plain, card = Card("CARD0001"), encrypted = Encrypted(card, out plain);
+            string plain, encrypted = Encrypted(Card("CARD0001"), out plain);
             File.Delete(encrypted);
             SA.StopProcess();
             Assert.False(SA.Encrypt(plain, encrypted));
