@@ -16,6 +16,7 @@
 #include <string.h>
 
 #define MAGIC "SAFE_SA"
+#define HEADER MAGIC "\n%s\n%s\n"
 enum { ERR_NO_CARD = 1, ERR_PIN = 2, ERR_NOT_VERIFIED = 3, ERR_READ = 4, ERR_WRITE = 5,
        ERR_NOT_ENCRYPTED = 6, ERR_OTHER_CARD = 7, ERR_CANCELLED = -2 };
 
@@ -193,7 +194,7 @@ int encryptData(const uint16_t *input, const uint16_t *output, int *errCode) {
     FILE *in = open_input(input, output, inPath, outPath, errCode), *out;
     if (!in) return 0;
     if (!(out = fopen(outPath, "wb"))) { fclose(in); *errCode = ERR_WRITE; return 0; }
-    fprintf(out, MAGIC "\n%s\n%s\n", id, base_name(inPath));
+    fprintf(out, HEADER, id, base_name(inPath));
     return transform(in, out, outPath, errCode);
 }
 
@@ -239,7 +240,7 @@ int getEncryptedFileSize(const uint16_t *plainPath, int *size, int *errCode) {
     if (!need_card(errCode)) return 0;
     utf8(plainPath, file, sizeof file);
     if (!(f = fopen(file, "rb"))) { *errCode = ERR_READ; return 0; }
-    *size = (int)(strlen(MAGIC) + strlen(id) + strlen(base_name(file)) + 3 + file_size(f));
+    *size = (int)(snprintf(NULL, 0, HEADER, id, base_name(file)) + file_size(f));
     fclose(f);
     return !(*errCode = 0);
 }
