@@ -77,9 +77,13 @@ int setSDCardPath(const uint16_t *path) {
 
 void SAClose(void) { card_open = verified = 0; }
 
+static int pin_matches(const char *number, int length) {
+    return (size_t)length == strlen(pin) && !memcmp(number, pin, length);
+}
+
 int verifyPin(const char *number, int length, int *errCode) {
     if (!need_card(errCode)) return 0;
-    verified = (size_t)length == strlen(pin) && !memcmp(number, pin, length);
+    verified = pin_matches(number, length);
     if (verified) ok_count++; else fail_count++;
     *errCode = verified ? 0 : ERR_PIN;
     save();
@@ -88,7 +92,7 @@ int verifyPin(const char *number, int length, int *errCode) {
 
 int changePin(const char *oldNumber, int oldLength, const char *newNumber, int newLength, int *errCode) {
     if (!need_card(errCode)) return 0;
-    if ((size_t)oldLength != strlen(pin) || memcmp(oldNumber, pin, oldLength) || newLength >= (int)sizeof pin) {
+    if (!pin_matches(oldNumber, oldLength) || newLength >= (int)sizeof pin) {
         *errCode = ERR_PIN;
         return 0;
     }
