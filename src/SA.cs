@@ -57,7 +57,7 @@ namespace com.briveria {
             int errCode = -1;
 
             byte[] cPin = System.Text.Encoding.Default.GetBytes(password);
-            result = verifyPin(cPin, password.Length, ref errCode);
+            result = verifyPin(cPin, cPin.Length, ref errCode);
 
             Console.WriteLine("verifyPin result = {0}, error = {1}", result, errCode);
             return result;
@@ -175,7 +175,7 @@ namespace com.briveria {
 
             byte[] oldpin = Encoding.Default.GetBytes(oldPWD);
             byte[] createpin = Encoding.Default.GetBytes(newPWD);
-            result = changePin(oldpin, oldPWD.Length, createpin, newPWD.Length, ref errCode);
+            result = changePin(oldpin, oldpin.Length, createpin, createpin.Length, ref errCode);
 
             Console.WriteLine("ChangePassword result = {0}, error = {1}", result, errCode);
             return result;
