@@ -34,6 +34,7 @@ namespace com.briveria
                 StringFormat sf1 = new StringFormat();
                 sf1.Alignment = StringAlignment.Center;
                 gp.DrawString(CDtext, font1, Rbrush, new Rectangle(-5,1, this.Width, this.Height), sf1);
+                sf1.Dispose();
 
             }
             // Called after drawing, so Paint handlers draw over the text.

@@ -15,7 +15,7 @@ namespace com.briveria
         }
         protected override void OnPaint(PaintEventArgs e)
         {
-            Rectangle rect = e.ClipRectangle;
+            Rectangle rect = this.ClientRectangle;
             if (rect.Width > 4)
             {
                 // Width 200 at Value 50 of 100 gives 96, leaving 2px margins.
@@ -35,6 +35,7 @@ namespace com.briveria
                 Color.FromArgb(60, 196, 196),
                 System.Drawing.Drawing2D.LinearGradientMode.Vertical);
             e.Graphics.FillRectangle(Gbrush, 2, 2, rect.Width, rect.Height);
+            Gbrush.Dispose();
         }
     }
 }
