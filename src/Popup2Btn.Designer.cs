@@ -1,10 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.Serialization.Formatters.Binary;
-using System.Security.Cryptography;
 using System.Windows.Forms;
-using System.Windows.Forms.Design;
 
 namespace com.briveria
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Drawing;
-using System.Runtime.Serialization.Formatters.Binary;
-using System.Security.Cryptography;
 using System.Windows.Forms;
-using System.Windows.Forms.Design;
 
 namespace com.briveria
 {
