@@ -204,7 +204,7 @@ namespace com.briveria {
         internal Countpanel cdtext;
         private Label Warnlb;
 
-        private string s = string.Empty;
+        private string btnText = string.Empty;
 
         private string Wrong;
         private string CD;
@@ -218,8 +218,8 @@ namespace com.briveria {
             Warningtext.Hide();
             LbWarning.Text = Attention;
             PopupOK.Text = BtnText;
-            // s must not be null, because the tick and mouse handlers call s.Equals on it.
-            s = BtnText;
+            // btnText must not be null, because the tick and mouse handlers call btnText.Equals on it.
+            btnText = BtnText;
             cdpanel.Hide();
 
             if (mdelaytimer == null) {
@@ -235,7 +235,7 @@ namespace com.briveria {
             Warningtext.Hide();
             LbWarning.Text = Attention;
 
-            s = BtnText;
+            btnText = BtnText;
             Wrong = _Wrong;
             CD = _CD;
             Sectext = _Sectext;
@@ -253,14 +253,14 @@ namespace com.briveria {
         /// </summary>
         private void mdelaytimer_Tick(object sender, EventArgs e) {
             mdelaytimer.Enabled = false;
-            if (s.Equals("Countdown")) {
+            if (btnText.Equals("Countdown")) {
                 popupConfirm.Image = Resource.popupback_normal;
                 Warnlb.Text = Wrong;
                 cdtext._CDtext = CD;
                 Seclb.Text = Sectext;
                 // Must run after the texts are set, since the widths of the auto-sized Warnlb and
                 // Seclb feed the positions.
-                caluation();
+                layoutCountdown();
                 cdpanel.Show();
             } else {
                 popupConfirm.Image = Resource.popupConfirm_normal;
@@ -269,16 +269,13 @@ namespace com.briveria {
         }
 
 
-        private void caluation() {
+        private void layoutCountdown() {
             // Centres the three-part row. The +24 offsets the 10- and 14-pixel overlaps used
             // below. For example, with widths 200, 107 and 60 in the 750-wide panel, X =
             // (750-200-107-60+24)/2 = 203, so cdtext lands at 393 and Seclb at 486.
-            Warnlb.Location = new Point((int)(cdpanel.Width - Warnlb.Width - cdtext.Width - Seclb.Width + 24) / 2, 13);            
-            int c, e;
-            c = Warnlb.Location.X;
-            cdtext.Location = new Point((int)c + Warnlb.Width - 10, 0);
-            e = cdtext.Location.X;
-            Seclb.Location = new Point(e + cdtext.Width - 14, 13);     
+            Warnlb.Location = new Point((cdpanel.Width - Warnlb.Width - cdtext.Width - Seclb.Width + 24) / 2, 13);
+            cdtext.Location = new Point(Warnlb.Location.X + Warnlb.Width - 10, 0);
+            Seclb.Location = new Point(cdtext.Location.X + cdtext.Width - 14, 13);
         }
 
 
@@ -289,7 +286,7 @@ namespace com.briveria {
         }
 
         private void popupConfirm_MouseDown(object sender, MouseEventArgs e) {
-            if (s.Equals("Countdown")) {
+            if (btnText.Equals("Countdown")) {
                 popupConfirm.Image = Resource.popupback_pressed;
             } else {
                 popupConfirm.Image = Resource.popupConfirm_pressed;
@@ -300,7 +297,7 @@ namespace com.briveria {
         /// Closes in both modes, but only countdown mode sets DialogResult.OK.
         /// </summary>
         private void popupConfirm_MouseUp(object sender, MouseEventArgs e) {
-            if (s.Equals("Countdown")) {
+            if (btnText.Equals("Countdown")) {
                 popupConfirm.Image = Resource.popupback_normal;
                 this.DialogResult = DialogResult.OK;
             } else {
