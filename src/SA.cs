@@ -56,7 +56,7 @@ namespace com.briveria {
             Boolean result = false;
             int errCode = -1;
 
-            byte[] cPin = System.Text.Encoding.Default.GetBytes(password);
+            byte[] cPin = Encoding.Default.GetBytes(password);
             result = verifyPin(cPin, cPin.Length, ref errCode);
 
             Console.WriteLine("verifyPin result = {0}, error = {1}", result, errCode);
@@ -68,9 +68,9 @@ namespace com.briveria {
 
             // Paths cross to the native side as BSTR pointers. Each one is freed with FreeBSTR
             // only after the call returns, so it stays valid for the whole call.
-            IntPtr cardpath = Marshal.StringToBSTR(cardPath);
-            result = setSDCardPath(cardpath);
-            Marshal.FreeBSTR(cardpath);
+            IntPtr cardPathPtr = Marshal.StringToBSTR(cardPath);
+            result = setSDCardPath(cardPathPtr);
+            Marshal.FreeBSTR(cardPathPtr);
             Console.WriteLine("setSDCardPath result = {0}", result);
             return result;
         }
@@ -121,25 +121,25 @@ namespace com.briveria {
 
         public static int GetEncryptFileSize(String input) {
             int errorCode = -1;
-            int aa = 0;
+            int size = 0;
             IntPtr filePathPtr = Marshal.StringToBSTR(input);
             // The native return and error code are ignored. The size is 0 when the call does not
             // write it.
-            getEncryptedFileSize(filePathPtr, ref aa, ref errorCode);
+            getEncryptedFileSize(filePathPtr, ref size, ref errorCode);
             Marshal.FreeBSTR(filePathPtr);
-            return aa;
+            return size;
         }
 
         public static int GetDecryptFileSize(String input) {
             int errorCode = -1;
-            int aa = 0;
+            int size = 0;
 
             IntPtr filePathPtr = Marshal.StringToBSTR(input);
             // The native return and error code are ignored. The size is 0 when the call does not
             // write it.
-            getDecryptedFileSize(filePathPtr, ref aa, ref errorCode);
+            getDecryptedFileSize(filePathPtr, ref size, ref errorCode);
             Marshal.FreeBSTR(filePathPtr);
-            return aa;
+            return size;
         }
 
         public static String GetOriName(String encryptedPath) {
@@ -161,9 +161,8 @@ namespace com.briveria {
             fi[fi.Length - 2] = 0;
             fi[fi.Length - 3] = 0;
             fi[fi.Length - 4] = 0;
-            String oriname = "";
-            oriname = System.Text.Encoding.UTF8.GetString(fi, 0, fi.Length);
-            String path = oriname.TrimEnd(new char[] { '\0' }); ;
+            String oriname = Encoding.UTF8.GetString(fi, 0, fi.Length);
+            String path = oriname.TrimEnd(new char[] { '\0' });
 
             Console.WriteLine("GetOriName result = {0}, error = {1}", result, errorCode);
             return path;
@@ -277,7 +276,7 @@ namespace com.briveria {
             if (result) {
                 byte[] idBytes = GetCardID();
                 // Any non-null ID counts as a match. Null means reading the ID threw.
-                result = !(idBytes == null);
+                result = idBytes != null;
             }
 
             return result;
