@@ -16,7 +16,7 @@ namespace com.briveria
         internal System.Windows.Forms.Label Warningtext;
         internal System.Windows.Forms.Button PopupYes;
         internal System.Windows.Forms.Button PopupNo;
-        private System.Windows.Forms.Button Popupcanel;
+        private System.Windows.Forms.Button PopupClose;
         private System.Windows.Forms.PictureBox pictureBox1;
         private Mypicbox popupconfirm;
         private Mypicbox popupcancel;
@@ -49,7 +49,7 @@ namespace com.briveria
             this.popupconfirm = new com.briveria.Mypicbox();
             this.Warningtext = new System.Windows.Forms.Label();
             this.PopupNo = new System.Windows.Forms.Button();
-            this.Popupcanel = new System.Windows.Forms.Button();
+            this.PopupClose = new System.Windows.Forms.Button();
             this.PopupYes = new System.Windows.Forms.Button();
             this.Poppanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -68,7 +68,7 @@ namespace com.briveria
             this.Poppanel.Controls.Add(this.popupconfirm);
             this.Poppanel.Controls.Add(this.Warningtext);
             this.Poppanel.Controls.Add(this.PopupNo);
-            this.Poppanel.Controls.Add(this.Popupcanel);
+            this.Poppanel.Controls.Add(this.PopupClose);
             this.Poppanel.Controls.Add(this.PopupYes);
             this.Poppanel.Location = new System.Drawing.Point(174, 170);
             this.Poppanel.Margin = new System.Windows.Forms.Padding(4);
@@ -160,16 +160,16 @@ namespace com.briveria
             this.PopupNo.Visible = false;
             this.PopupNo.Click += new System.EventHandler(this.PopupNo_Click);
             // 
-            // Popupcanel
+            // PopupClose
             // 
-            this.Popupcanel.Location = new System.Drawing.Point(808, 45);
-            this.Popupcanel.Margin = new System.Windows.Forms.Padding(4);
-            this.Popupcanel.Name = "Popupcanel";
-            this.Popupcanel.Size = new System.Drawing.Size(30, 30);
-            this.Popupcanel.TabIndex = 1;
-            this.Popupcanel.UseVisualStyleBackColor = true;
-            this.Popupcanel.Visible = false;
-            this.Popupcanel.Click += new System.EventHandler(this.Popupcanel_Click);
+            this.PopupClose.Location = new System.Drawing.Point(808, 45);
+            this.PopupClose.Margin = new System.Windows.Forms.Padding(4);
+            this.PopupClose.Name = "PopupClose";
+            this.PopupClose.Size = new System.Drawing.Size(30, 30);
+            this.PopupClose.TabIndex = 1;
+            this.PopupClose.UseVisualStyleBackColor = true;
+            this.PopupClose.Visible = false;
+            this.PopupClose.Click += new System.EventHandler(this.PopupClose_Click);
             // 
             // PopupYes
             // 

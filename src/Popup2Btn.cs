@@ -16,7 +16,7 @@ namespace com.briveria
             this.popupcancel.Image = Resource.popup2Cancel_normal;
             this.Warningtext.Text = WarningText;            
             // closeBtn shows the only control that returns DialogResult.Cancel.
-            this.Popupcanel.Visible = closeBtn;
+            this.PopupClose.Visible = closeBtn;
             this.LbWarning.Text = Attention;
             this.PopupYes.Text = Btntext1;
             this.PopupNo.Text = Btntext2;
@@ -38,7 +38,7 @@ namespace com.briveria
             this.Close();
         }
 
-        private void Popupcanel_Click(object sender, EventArgs e)
+        private void PopupClose_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
             this.Close();

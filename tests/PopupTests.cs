@@ -96,7 +96,7 @@ namespace com.briveria {
             Assert.Equal(DialogResult.OK, Choose(false, p => Raise(p.PopupYes, "OnClick", EventArgs.Empty)));
             Assert.Equal(DialogResult.No, Choose(false, p => Raise(p.PopupNo, "OnClick", EventArgs.Empty)));
             Assert.Equal(DialogResult.Cancel, Choose(true, p => {
-                Button close = Field<Button>(p, "Popupcanel");
+                Button close = Field<Button>(p, "PopupClose");
                 Assert.True(p.Poppanel.ClientRectangle.Contains(close.Bounds));
                 close.PerformClick();
             }));
